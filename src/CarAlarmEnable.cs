@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class CarAlarmEnable : MonoBehaviour
+{
+
+	public  bool AlarmEnabled;
+	public float time;
+
+	// Use this for initialization
+	void Start ()
+	{
+		AlarmEnabled = false;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if (AlarmEnabled) {
+			if(!GetComponent<AudioSource>().enabled){
+				GetComponent<AudioSource>().enabled =true;
+			}
+			// The alarm sounds for about six seconds. Then the AudioSource is disabled and the
+			// timer is reset.
+			if (time < 6) {
+				time += Time.deltaTime;
+			} else {
+				AlarmEnabled = false;
+				GetComponent<AudioSource>().enabled =false;
+				time = 0;
+			}
+		}
+	}
+
+	void OnCollisionEnter (Collision col)
+	{
+		// A new hit during the alarm does not restart the six seconds.
+		if (col.gameObject.tag == "PlayerCollider" || col.gameObject.tag == "Player") {
+			AlarmEnabled = true;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+/// <summary>
+/// No members yet; attaching it adds no behaviour.
+/// </summary>
+public class StatsBar : MonoBehaviour
+{
+
+}
