@@ -104,7 +104,7 @@ public static class Scenes
 		play.MainCanvas = race.Canvas;
 		play.enabled = false;
 		race.Timer = manager.AddComponent<TimeCalculation> ();
-		race.Timer.TimeLimits = new[] { 90, 120 };
+		race.Timer.TimeLimits = new[] { 90, 120, 150, 180, 210, 240, 270, 300, 330, 360 };
 		race.Timer.CurrentTime = Add<Text> ("CurrentTime");
 		race.Timer.enabled = false;
 		manager.AddComponent<CollisionEnablingScript> ();

@@ -153,6 +153,7 @@ public class CanvasController: MonoBehaviour
 
 	public void ShowCheckPointMsg ()
 	{
+		CheckPointMsg.SetActive (true);
 	}
 
 	void CallAllNativeAdds ()
