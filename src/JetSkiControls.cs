@@ -5,7 +5,6 @@ public class JetSkiControls : MonoBehaviour
 {
 
 	public float speed;
-	public float turnSpeed = 60f;
 	public GameObject Ring;
 	/// <summary>
 	/// Ring positions in mission order; each ring is placed with the position and rotation of its
@@ -30,9 +29,10 @@ public class JetSkiControls : MonoBehaviour
 		}
 		transform.position += transform.forward * speed * Time.deltaTime;
 		// Steering stops once the mission is accomplished; TiltCont 1 steers by tilting the device.
+		// Full lock turns 60 degrees a second.
 		if (!MissionAccomplished) {
 			float steer = PlayerPrefs.GetInt ("TiltCont") == 1 ? Input.acceleration.x : Input.GetAxis ("Horizontal");
-			transform.Rotate (0, steer * turnSpeed * Time.deltaTime, 0);
+			transform.Rotate (0, steer * 60f * Time.deltaTime, 0);
 		}
 	}
 
