@@ -45,6 +45,10 @@ public class DistanceControl : MonoBehaviour
 
 
 						}
+				} else if (isDisplayed) {
+						// Back within 1500 units, a warning left on is hidden.
+						Warning.SetActive (false);
+						isDisplayed = false;
 				}
 
 

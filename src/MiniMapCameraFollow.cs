@@ -20,6 +20,9 @@ public class MiniMapCameraFollow : MonoBehaviour
 		if (!Target || !Target.activeSelf) {
 			Target = GameObject.FindGameObjectWithTag ("Player");
 		}
-		transform.position = new Vector3 (Target.transform.position.x, Target.transform.position.y + Height, Target.transform.position.z);
+		// With no tagged player left, the camera stays where it is.
+		if (Target) {
+			transform.position = new Vector3 (Target.transform.position.x, Target.transform.position.y + Height, Target.transform.position.z);
+		}
 	}
 }

@@ -7,6 +7,7 @@ public class MissionComplete : MonoBehaviour {
 	public Camera Maincamera;
 	public Transform CamPos1;
 	public ParticleSystem MissionParticles;
+	bool particlesSpawned;
 
 	// Use this for initialization
 	void Start () {
@@ -26,7 +27,12 @@ public class MissionComplete : MonoBehaviour {
 
 		if(MissionCompleteCheck)
 		{
-			Instantiate(MissionParticles, GameObject.Find("Boat").transform.position, MissionParticles.transform.rotation);
+			// The particles are spawned once, on the first frame after the win.
+			if(!particlesSpawned)
+			{
+				particlesSpawned = true;
+				Instantiate(MissionParticles, GameObject.Find("Boat").transform.position, MissionParticles.transform.rotation);
+			}
 			Maincamera.GetComponent<SmoothFollow>().enabled = false;
 
 			Maincamera.transform.position = Vector3.Lerp(Maincamera.transform.position, CamPos1.transform.position,Time.deltaTime * 1f);
@@ -37,8 +43,7 @@ public class MissionComplete : MonoBehaviour {
 			// after about 4 seconds.
 			GameObject.Find("Boat").GetComponent<JetSkiControls>().speed -= 2f * Time.deltaTime; 
 
-			// Clamping to zero and clearing the flag ends the pan and the per-frame particle
-			// spawning once the boat stops.
+			// Clamping to zero and clearing the flag ends the pan once the boat stops.
 			if(GameObject.Find("Boat").GetComponent<JetSkiControls>().speed <= 0)
 			{
 				GameObject.Find("Boat").GetComponent<JetSkiControls>().speed = 0f;
@@ -52,14 +57,14 @@ public class MissionComplete : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider Other)
 	{
-		// Assumes the collider sits two levels below the player root; a collider without a
-		// grandparent throws here.
-		if(Other.transform.parent.transform.parent.tag == "Player" && !MissionCompleteCheck)
+		// The player's collider sits two levels below its root; a collider without a grandparent
+		// is not the player.
+		if(Other.transform.parent && Other.transform.parent.transform.parent && Other.transform.parent.transform.parent.tag == "Player" && !MissionCompleteCheck)
 		{
 
 
-			// Only raises progress, so replaying an earlier level never lowers the stored count.
-			if(PlayerPrefs.GetInt("LevelsCompleted") <=  MenuManager.CurrentLevel)
+			// Only a win raises progress, and replaying an earlier level never lowers the stored count.
+			if(HurdleCont.Temp >= MenuManager.CurrentRings && PlayerPrefs.GetInt("LevelsCompleted") <=  MenuManager.CurrentLevel)
 			{
 				PlayerPrefs.SetInt("LevelsCompleted",MenuManager.CurrentLevel + 1);
 			}

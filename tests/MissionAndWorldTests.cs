@@ -46,6 +46,7 @@ public class MissionAndWorldTests : EngineTest
 		Assert.True (mission.JetSki.MissionAccomplished);
 		Engine.Run (2);
 		Assert.InRange (mission.JetSki.speed, 3.9f, 4.1f);
+		Assert.Equal (1, Count ("MissionParticles(Clone)"));
 		Engine.Run (2.1f);
 		Assert.Equal (0, mission.JetSki.speed);
 		Assert.False (Camera.main.GetComponent<SmoothFollow> ().enabled);
@@ -60,6 +61,7 @@ public class MissionAndWorldTests : EngineTest
 		mission.Finish.gameObject.SendMessage ("OnTriggerEnter", mission.BoatCollider);
 		Assert.True (mission.JetSki.GameOver);
 		Assert.False (mission.JetSki.MissionAccomplished);
+		Assert.Equal (0, PlayerPrefs.GetInt ("LevelsCompleted"));
 		Vector3 stopped = mission.JetSki.transform.position;
 		Engine.Run (1);
 		Assert.Equal (stopped, mission.JetSki.transform.position);

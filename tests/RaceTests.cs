@@ -213,6 +213,10 @@ public class RaceTests : EngineTest
 			Assert.True (distance.Warning.activeSelf);
 			Engine.Run (1.1f);
 			Assert.False (distance.Warning.activeSelf);
+			Engine.Run (1.1f);
+			race.Boat.transform.position = new Vector3 (0, 0, 100);
+			Engine.Frame (0.02f);
+			Assert.False (distance.Warning.activeSelf);
 			Assert.False (race.Canvas.GameOverDialogue.activeSelf);
 			race.Boat.transform.position = new Vector3 (0, 0, 3000);
 			break;
