@@ -93,14 +93,14 @@ public static class Program
 
 		Engine.Run (0.1f);
 		for (int i = 0; i < mission.JetSki.InsPos.Count; i++) {
-			Console.WriteLine ($"rings placed {mission.JetSki.count}, passed {HurdleCont.Temp}");
+			Console.WriteLine ($"rings placed {mission.JetSki.count}, passed {HurdleCont.RingsPassed}");
 			Transform ring = GameObject.Find ("Ring(Clone)").transform;
 			DriveTo (mission, ring.position);
 			Say ($"the jet ski passes the ring at {ring.position}");
 			ring.gameObject.SendMessage ("OnTriggerEnter", mission.BoatCollider);
 			Engine.Run (0.6f);
 		}
-		Console.WriteLine ($"rings placed {mission.JetSki.count}, passed {HurdleCont.Temp}");
+		Console.WriteLine ($"rings placed {mission.JetSki.count}, passed {HurdleCont.RingsPassed}");
 		DriveTo (mission, mission.Finish.transform.position);
 		Say ("the jet ski reaches the finish");
 		mission.Finish.gameObject.SendMessage ("OnTriggerEnter", mission.BoatCollider);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HurdleCont : MonoBehaviour {
 
-	public static int Temp;
+	public static int RingsPassed;
 	public ParticleSystem RingParticles;
 	
 	bool CheckRings;
@@ -21,9 +21,9 @@ public class HurdleCont : MonoBehaviour {
 		if(Other.transform.root.GetChild(0).tag =="Player"){
 			if(CheckRings){
 				// Cleared before counting so repeat trigger contacts during the same pass add to
-				// Temp only once.
+				// RingsPassed only once.
 				CheckRings=false;
-				Temp++;
+				RingsPassed++;
 				Instantiate(RingParticles,transform.position,transform.rotation);
 				GetComponent<Animation>().Play("CircleAnimation");
 				// The controller is found two parents above the collider; count below InsPos.Count

@@ -13,7 +13,7 @@ public class MissionComplete : MonoBehaviour {
 	void Start () {
 		// Resets the shared ring count so rings from an earlier run don't count toward this
 		// mission.
-		HurdleCont.Temp = 0;
+		HurdleCont.RingsPassed = 0;
 		Maincamera = Camera.main;
 		MissionCompleteCheck = false;
 	}
@@ -64,14 +64,14 @@ public class MissionComplete : MonoBehaviour {
 
 
 			// Only a win raises progress, and replaying an earlier level never lowers the stored count.
-			if(HurdleCont.Temp >= MenuManager.CurrentRings && PlayerPrefs.GetInt("LevelsCompleted") <=  MenuManager.CurrentLevel)
+			if(HurdleCont.RingsPassed >= MenuManager.CurrentRings && PlayerPrefs.GetInt("LevelsCompleted") <=  MenuManager.CurrentLevel)
 			{
 				PlayerPrefs.SetInt("LevelsCompleted",MenuManager.CurrentLevel + 1);
 			}
 
 			// Win needs at least the level's ring count passed; otherwise the mission ends as game
 			// over.
-			if(HurdleCont.Temp >= MenuManager.CurrentRings )
+			if(HurdleCont.RingsPassed >= MenuManager.CurrentRings )
 			{
 				MissionCompleteCheck= true;
 				GameObject.Find("Boat").GetComponent<JetSkiControls>().MissionAccomplished = true;

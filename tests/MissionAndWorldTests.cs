@@ -16,7 +16,7 @@ public class MissionAndWorldTests : EngineTest
 		Assert.True (first.GetComponent<Animation> ().IsPlaying ("RingRise"));
 		first.SendMessage ("OnTriggerEnter", mission.BoatCollider);
 		first.SendMessage ("OnTriggerEnter", mission.BoatCollider);
-		Assert.Equal (1, HurdleCont.Temp);
+		Assert.Equal (1, HurdleCont.RingsPassed);
 		Assert.Equal (2, mission.JetSki.count);
 		Assert.True (first.GetComponent<Animation> ().IsPlaying ("CircleAnimation"));
 		Assert.Equal (1, Count ("RingParticles(Clone)"));
@@ -27,7 +27,7 @@ public class MissionAndWorldTests : EngineTest
 		Assert.Equal (mission.JetSki.InsPos [1].position, second.transform.position);
 		second.SendMessage ("OnTriggerEnter", mission.BoatCollider);
 		Engine.Run (0.6f);
-		Assert.Equal (2, HurdleCont.Temp);
+		Assert.Equal (2, HurdleCont.RingsPassed);
 		Assert.Equal (2, mission.JetSki.count);
 		Assert.Equal (0, Count ("Ring(Clone)"));
 	}
