@@ -23,10 +23,10 @@ public class rocketLauncher : MonoBehaviour {
 		
 		// The bullet spawns at BulletPos but is pushed along heliFirePosition's forward, so both
 		// must face the same way.
-		GameObject Rocketz = Instantiate(bullet,BulletPos.transform.position,BulletPos.transform.rotation) as GameObject;
+		GameObject FiredBullet = Instantiate(bullet,BulletPos.transform.position,BulletPos.transform.rotation);
 		// A fixed force of 5000 in the default force mode; bullet speed therefore depends on the
 		// prefab's Rigidbody mass.
-		Rocketz.GetComponent<Rigidbody>().AddForce(heliFirePosition.transform.forward * 5000);
+		FiredBullet.GetComponent<Rigidbody>().AddForce(heliFirePosition.transform.forward * 5000);
 		
 	}
 	// Update is called once per frame
