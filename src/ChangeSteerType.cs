@@ -12,7 +12,7 @@ public class ChangeSteerType : MonoBehaviour {
 	}
 	public void ChangeControls(){
 		// Type alternates between 1 (Buttons) and 2 (Tilt) on each call.
-		Type=Type<2?++Type:Type= 1;
+		Type = Type < 2 ? Type + 1 : 1;
 		switch (Type) {
 			case 1:
 				ControlType="Buttons";
