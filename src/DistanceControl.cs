@@ -3,7 +3,6 @@ using UnityEngine;
 public class DistanceControl : MonoBehaviour
 {
 
-		int timeInt;
 		public Transform Environment;
 		public GameObject Warning;
 		private float time = 1.0f;
@@ -30,7 +29,6 @@ public class DistanceControl : MonoBehaviour
 						if (time >= 0.0f) {
 
 								time -= Time.deltaTime;
-								timeInt = (int)time;
 								check = false;
 
 						} else if (time < 0.0f && check == false) {
