@@ -59,7 +59,7 @@ public class MissionComplete : MonoBehaviour {
 	{
 		// The player's collider sits two levels below its root; a collider without a grandparent
 		// is not the player.
-		if(Other.transform.parent && Other.transform.parent.transform.parent && Other.transform.parent.transform.parent.tag == "Player" && !MissionCompleteCheck)
+		if(Other.transform.parent && Other.transform.parent.parent && Other.transform.parent.parent.tag == "Player" && !MissionCompleteCheck)
 		{
 
 
@@ -76,7 +76,7 @@ public class MissionComplete : MonoBehaviour {
 				MissionCompleteCheck= true;
 				GameObject.Find("Boat").GetComponent<JetSkiControls>().MissionAccomplished = true;
 				
-				Other.transform.parent.transform.parent.GetComponent<JetSkiControls>().speed = 8f;
+				Other.transform.parent.parent.GetComponent<JetSkiControls>().speed = 8f;
 			}
 			else
 			{
