@@ -13,7 +13,7 @@ public class MenuTests : EngineTest
 	static bool[] Only (params int[] panels) => Enumerable.Range (0, 8).Select (panels.Contains).ToArray ();
 
 	[Fact]
-	public void M1_SoundIsOnAtFirstStartAndTheNextStartKeepsTheChoice ()
+	public void SoundIsOnAtFirstStartAndTheNextStartKeepsTheChoice ()
 	{
 		MainMenuCanvasScript menu = Load (0, Scenes.MainMenu);
 		Assert.Equal (1, PlayerPrefs.GetInt ("sound"));
@@ -31,7 +31,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M2_PlayShowsLoadingSilencesTheMenuCameraAndLoadsTheNextSceneTwoSecondsLater ()
+	public void PlayShowsLoadingSilencesTheMenuCameraAndLoadsTheNextSceneTwoSecondsLater ()
 	{
 		MainMenuCanvasScript menu = Load (0, Scenes.MainMenu);
 		Engine.AddScene (1, () => { });
@@ -45,7 +45,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M3_EscapeTogglesTheExitPromptExitNoClosesItExitYesForgetsSoundAndQuits ()
+	public void EscapeTogglesTheExitPromptExitNoClosesItExitYesForgetsSoundAndQuits ()
 	{
 		MainMenuCanvasScript menu = Load (0, Scenes.MainMenu);
 		Press (KeyCode.Escape);
@@ -61,7 +61,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M4_MainMenuLinksOpenTheirAddresses ()
+	public void MainMenuLinksOpenTheirAddresses ()
 	{
 		MainMenuCanvasScript menu = Load (0, Scenes.MainMenu);
 		Assert.Contains (Store + "com.example.boatracing", Printed (menu.Share));
@@ -72,7 +72,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M5_PanelButtonsAndEscapeMoveBetweenMainGarageMissionsAndSettings ()
+	public void PanelButtonsAndEscapeMoveBetweenMainGarageMissionsAndSettings ()
 	{
 		MenuManager menu = Load (1, Scenes.MissionMenu);
 		Assert.Equal (Only (0), Shown (menu));
@@ -99,7 +99,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M5_EscapeIgnoresOtherPanelsPanelSixStaysShutWithRemovadsNextMissionOpensMissionsOnce ()
+	public void EscapeIgnoresOtherPanelsPanelSixStaysShutWithRemovadsNextMissionOpensMissionsOnce ()
 	{
 		MenuManager menu = Load (1, Scenes.MissionMenu);
 		menu.LoadingPanel ();
@@ -115,7 +115,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M6_MusicAndSoundTogglesMuteSaveAndAreRestoredAtStart ()
+	public void MusicAndSoundTogglesMuteSaveAndAreRestoredAtStart ()
 	{
 		MenuManager menu = Load (1, Scenes.MissionMenu);
 		menu.MusicOn ();
@@ -134,7 +134,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M7_TiltIsSavedAndTheJetSkiThenSteersByTilt ()
+	public void TiltIsSavedAndTheJetSkiThenSteersByTilt ()
 	{
 		MenuManager menu = Load (1, Scenes.MissionMenu);
 		menu.Tilt ();
@@ -149,7 +149,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M8_GarageArrowsStopAtTheEndsAndLockAndNextFollowJetSkiLock ()
+	public void GarageArrowsStopAtTheEndsAndLockAndNextFollowJetSkiLock ()
 	{
 		MenuManager menu = Load (1, Scenes.MissionMenu);
 		Material body = menu.JetSkiPart [0].GetComponent<MeshRenderer> ().material;
@@ -180,7 +180,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M9_MissionButtonsFollowLevelsCompletedLevelSelectionLoadsASecondLaterInappHides ()
+	public void MissionButtonsFollowLevelsCompletedLevelSelectionLoadsASecondLaterInappHides ()
 	{
 		PlayerPrefs.SetInt ("LevelsCompleted", 2);
 		MenuManager menu = Load (1, Scenes.MissionMenu);
@@ -206,7 +206,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M10_MissionMenuLinksOpenTheirAddresses ()
+	public void MissionMenuLinksOpenTheirAddresses ()
 	{
 		MenuManager menu = Load (1, Scenes.MissionMenu);
 		Assert.Contains ("OpenURL: " + Store + "com.example.gameone", Printed (menu.Linkar));
@@ -215,7 +215,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M11_LevelOneIsUnlockedAtFirstAndALockedLevelIsIgnored ()
+	public void LevelOneIsUnlockedAtFirstAndALockedLevelIsIgnored ()
 	{
 		LevelSelector selector = Load (1, Scenes.LevelSelection);
 		Engine.AddScene (2, () => { });
@@ -236,7 +236,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M11_UnlockedButtonsTurnOnScenesStepAndPanelsWrapAround ()
+	public void UnlockedButtonsTurnOnScenesStepAndPanelsWrapAround ()
 	{
 		PlayerPrefs.SetInt ("UnlockedLevel", 2);
 		LevelSelector selector = Load (1, Scenes.LevelSelection);
@@ -259,7 +259,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M12_GameModesLoadTheirScenesWithTheLoadingPanel ()
+	public void GameModesLoadTheirScenesWithTheLoadingPanel ()
 	{
 		Func<GameModeSelectorScene> modes = () => Load (5, () => {
 			GameModeSelectorScene selector = Scenes.Add<GameModeSelectorScene> ("GameModes");
@@ -283,7 +283,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void M13_SplashLoadsTheNextScene ()
+	public void SplashLoadsTheNextScene ()
 	{
 		Engine.AddScene (1, () => { });
 		Load (0, () => Scenes.Add<SplashScreen> ("Splash"));

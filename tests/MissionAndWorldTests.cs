@@ -6,7 +6,7 @@ using Xunit;
 public class MissionAndWorldTests : EngineTest
 {
 	[Fact]
-	public void J1_PassingARingCountsOncePlacesTheNextWhileAnyAreLeftAndRemovesIt ()
+	public void PassingARingCountsOncePlacesTheNextWhileAnyAreLeftAndRemovesIt ()
 	{
 		Scenes.Mission mission = Load (2, Scenes.MissionScene);
 		Engine.Frame (0.02f);
@@ -33,7 +33,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void J2_EnoughRingsCompleteTheMissionTheBoatCoastsToAStopAndTheCameraPans ()
+	public void EnoughRingsCompleteTheMissionTheBoatCoastsToAStopAndTheCameraPans ()
 	{
 		MenuManager.CurrentLevel = 0;
 		MenuManager.CurrentRings = 1;
@@ -54,7 +54,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void J2_TooFewRingsEndInTheJetSkisGameOverWhichStopsIt ()
+	public void TooFewRingsEndInTheJetSkisGameOverWhichStopsIt ()
 	{
 		MenuManager.CurrentRings = 2;
 		Scenes.Mission mission = Load (2, Scenes.MissionScene);
@@ -68,7 +68,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void J3_TheJetSkiMovesAlongItsForwardAndSteersByTheAxisNotTheTiltUntilTheMissionIsDone ()
+	public void TheJetSkiMovesAlongItsForwardAndSteersByTheAxisNotTheTiltUntilTheMissionIsDone ()
 	{
 		Transform jetSki = Load (2, Scenes.MissionScene).JetSki.transform;
 		Engine.SetTilt (new Vector3 (1, 0, 0));
@@ -90,7 +90,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W1_ObjectsStayOnlyOnTheirListedLevels ()
+	public void ObjectsStayOnlyOnTheirListedLevels ()
 	{
 		PlayerPrefs.SetInt ("level", 3);
 		ActiveOnSpecificLevels[] objects = Load (2, () => new[] { new[] { 1, 3 }, new[] { 2 } }.Select (levels => {
@@ -103,7 +103,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W2_TheLevelPicksItsSkyboxRandomBeyondEightAndTheAppearanceSetsLightAndFog ()
+	public void TheLevelPicksItsSkyboxRandomBeyondEightAndTheAppearanceSetsLightAndFog ()
 	{
 		Material[] skies = { new Material (), new Material (), new Material (), new Material () };
 		RenderSettings.fog = false;
@@ -122,7 +122,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W3_TheBirdShowsWithinFiftyAndHidesBeyondSeventy ()
+	public void TheBirdShowsWithinFiftyAndHidesBeyondSeventy ()
 	{
 		BirdEnabler nest = Load (2, () => {
 			BirdEnabler enabler = Scenes.Add<BirdEnabler> ("Nest");
@@ -144,7 +144,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W4_TheFirstPlayerEntryShowsAndHidesItsObjects ()
+	public void TheFirstPlayerEntryShowsAndHidesItsObjects ()
 	{
 		ObjectActivateScript zone = Load (2, () => {
 			ObjectActivateScript trigger = Scenes.Add<ObjectActivateScript> ("Zone");
@@ -166,7 +166,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W5_APlayerHitSoundsTheAlarmForSixSeconds ()
+	public void APlayerHitSoundsTheAlarmForSixSeconds ()
 	{
 		CarAlarmEnable car = Load (2, () => {
 			AudioSource alarm = Scenes.Add<AudioSource> ("Car");
@@ -183,7 +183,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W6_TheSharkAttacksWhileAPlayerIsInsideAndFacesMainPlayer ()
+	public void TheSharkAttacksWhileAPlayerIsInsideAndFacesMainPlayer ()
 	{
 		SharkAI shark = Load (2, () => {
 			SharkAI ai = Scenes.Add<Animator> ("Shark").gameObject.AddComponent<SharkAI> ();
@@ -200,7 +200,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W7_TheCameraSettlesTenUnitsBehindAndAboveTheTargetLookingAtIt ()
+	public void TheCameraSettlesTenUnitsBehindAndAboveTheTargetLookingAtIt ()
 	{
 		SmoothFollow follow = Load (2, () => {
 			SmoothFollow camera = Scenes.Add<SmoothFollow> ("Camera");
@@ -217,7 +217,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W8_TheMiniMapCameraStaysAboveThePlayerAndFindsTheNextOne ()
+	public void TheMiniMapCameraStaysAboveThePlayerAndFindsTheNextOne ()
 	{
 		MiniMapCameraFollow map = Load (2, () => {
 			new GameObject ("Boat") { tag = "Player" }.transform.position = new Vector3 (1, 2, 3);
@@ -233,7 +233,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W9_TheCameraOrbitsAtTwentyDegreesASecondAndRotorsTurnBySpeedEachFrame ()
+	public void TheCameraOrbitsAtTwentyDegreesASecondAndRotorsTurnBySpeedEachFrame ()
 	{
 		camerarotation orbit = Load (2, () => {
 			camerarotation camera = Scenes.Add<camerarotation> ("MenuCamera");
@@ -252,7 +252,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W10_TheScreenStaysBlackForASecondThenFadesToClear ()
+	public void TheScreenStaysBlackForASecondThenFadesToClear ()
 	{
 		Load (2, () => Scenes.Add<CameraFade> ("Fade"));
 		Engine.Run (0.9f);
@@ -262,7 +262,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W11_TheArrowFacesNextTargetPosition ()
+	public void TheArrowFacesNextTargetPosition ()
 	{
 		IndicatorArrow.NextTargetPosition = new Vector3 (10, 0, 10);
 		IndicatorArrow arrow = Load (2, () => Scenes.Add<IndicatorArrow> ("Arrow"));
@@ -270,7 +270,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W12_ThreeLoadingLightsASecondApartThenTheHudThenTheMainAudio ()
+	public void ThreeLoadingLightsASecondApartThenTheHudThenTheMainAudio ()
 	{
 		LevelStart start = Load (2, () => {
 			LevelStart level = Scenes.Add<AudioSource> ("Start").gameObject.AddComponent<LevelStart> ();
@@ -299,7 +299,7 @@ public class MissionAndWorldTests : EngineTest
 	}
 
 	[Fact]
-	public void W13_DelayedAudioTheDingOncePerRequestAndTheButtonClick ()
+	public void DelayedAudioTheDingOncePerRequestAndTheButtonClick ()
 	{
 		AudioSource waves = Load (2, () => {
 			AudioSourceDelay delay = Scenes.Add<AudioSource> ("Waves").gameObject.AddComponent<AudioSourceDelay> ();

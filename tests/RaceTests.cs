@@ -19,7 +19,7 @@ public class RaceTests : EngineTest
 	static int Times (string text, string part) => text.Split (part).Length - 1;
 
 	[Fact]
-	public void R1_OnlyTheSavedLevelIsActiveClampedToTheLastAndGameplayIsEnabled ()
+	public void OnlyTheSavedLevelIsActiveClampedToTheLastAndGameplayIsEnabled ()
 	{
 		Scenes.Race race = Race (2);
 		Assert.Equal (new[] { false, true }, race.Mode.LevelObjects.Select (l => l.activeSelf));
@@ -32,7 +32,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R2_FreeModeKeepsOnlyTheChosenVehicleAndTheCameraTargetsIt ()
+	public void FreeModeKeepsOnlyTheChosenVehicleAndTheCameraTargetsIt ()
 	{
 		string[] names = { "JetSki", "SpeedBoat", "Yacht" };
 		PlayerPrefs.SetInt ("TotalVehicles", 3);
@@ -59,7 +59,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R3_PauseAndResumeByButtonAndEscapeCheckPointMessageAndMenuScenes ()
+	public void PauseAndResumeByButtonAndEscapeCheckPointMessageAndMenuScenes ()
 	{
 		PlayerPrefs.SetInt ("sound", 1);
 		Scenes.Race race = Race ();
@@ -94,7 +94,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R3_PausedTimeStopsTheTimerAndTheInvokes ()
+	public void PausedTimeStopsTheTimerAndTheInvokes ()
 	{
 		Scenes.Race race = Race ();
 		race.Canvas.OnPause ();
@@ -109,7 +109,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R4_TheFinishUnlocksTheNextLevelShowsTheDialogOnceAndTheTimerNoLongerFails ()
+	public void TheFinishUnlocksTheNextLevelShowsTheDialogOnceAndTheTimerNoLongerFails ()
 	{
 		Scenes.Race race = Race ();
 		Collider finish = race.Finish.GetComponent<Collider> ();
@@ -130,7 +130,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R4_UnlockStopsAtTenAReplayUnlocksNothingAndNoGameOverAfterSuccess ()
+	public void UnlockStopsAtTenAReplayUnlocksNothingAndNoGameOverAfterSuccess ()
 	{
 		foreach ((int level, int unlocked) in new[] { (10, 10), (1, 5) }) {
 			PlayerPrefs.SetInt ("UnlockedLevel", unlocked);
@@ -146,7 +146,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R5_BoundaryHitsCostAChanceWithThreeSecondsGraceAndNoneLeftIsGameOver ()
+	public void BoundaryHitsCostAChanceWithThreeSecondsGraceAndNoneLeftIsGameOver ()
 	{
 		Scenes.Race race = Race ();
 		Collision boundary = new Collision (race.Boundary);
@@ -174,7 +174,7 @@ public class RaceTests : EngineTest
 	[InlineData ("Ground")]
 	[InlineData ("Distance")]
 	[InlineData ("Time")]
-	public void R6_EachWayToLoseShowsTheOneGameOverDialog (string way)
+	public void EachWayToLoseShowsTheOneGameOverDialog (string way)
 	{
 		Scenes.Race race = Race ();
 		switch (way) {
@@ -233,7 +233,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R7_SaveMeShowsOnceAResetPointIsSetAndMovesThePlayerThereFacingLookAt ()
+	public void SaveMeShowsOnceAResetPointIsSetAndMovesThePlayerThereFacingLookAt ()
 	{
 		ResetPlayer reset = Load (2, () => {
 			ResetPlayer saveMe = Scenes.Add<ResetPlayer> ("SaveMe");
@@ -253,7 +253,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R8_TheBoatLiftsOverFortyWithTheButtonDownAndLowersUnderThirtyFiveOrOnRelease ()
+	public void TheBoatLiftsOverFortyWithTheButtonDownAndLowersUnderThirtyFiveOrOnRelease ()
 	{
 		SpeedBoatLift lift = Load (2, () => {
 			SpeedBoatLift boat = Scenes.Add<Animator> ("SpeedBoat").gameObject.AddComponent<SpeedBoatLift> ();
@@ -279,7 +279,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R9_TheWaterSplashShowsFromSpeedFour ()
+	public void TheWaterSplashShowsFromSpeedFour ()
 	{
 		TyreSplashDetect splash = Load (2, () => {
 			TyreSplashDetect tyre = Scenes.Add<TyreSplashDetect> ("Tyre");
@@ -296,7 +296,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R10_HoldingFireShootsABulletEachFramePushedForwardAndMissileShotLaunchesARocket ()
+	public void HoldingFireShootsABulletEachFramePushedForwardAndMissileShotLaunchesARocket ()
 	{
 		rocketLauncher launcher = null;
 		PointerButton fire = Load (2, () => {
@@ -320,7 +320,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R11_ChangeControlsAlternatesButtonsAndTilt ()
+	public void ChangeControlsAlternatesButtonsAndTilt ()
 	{
 		ChangeSteerType steer = Load (2, () => Scenes.Add<ChangeSteerType> ("SteerButton"));
 		Assert.Equal ("Buttons", ChangeSteerType.ControlType);
@@ -331,7 +331,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void R12_TheCarDesignMaterialComesFromResourcesLiveOnlyInSceneZeroAndVehicleColorPaints ()
+	public void TheCarDesignMaterialComesFromResourcesLiveOnlyInSceneZeroAndVehicleColorPaints ()
 	{
 		Func<int, Renderer> paint = scene => Load (scene, () => Scenes.Add<Renderer> ("Body").gameObject.AddComponent<ChangeVehicleMaterial> ().GetComponent<Renderer> ());
 		PlayerPrefs.SetInt ("CarDesign", 3);
